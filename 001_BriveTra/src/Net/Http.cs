@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net;
 
 namespace BriveTra.Net
@@ -14,10 +16,16 @@ namespace BriveTra.Net
         /// <returns></returns>
         public static string RequestUrl(string url)
         {
-            // Returns an empty string whatever the url; the created request is neither sent nor
-            // kept.
-            WebRequest.CreateHttp(url);
-            return string.Empty;
+            // Sends the GET and waits for the response, whose body is returned as text.
+            HttpWebRequest request = WebRequest.CreateHttp(url);
+            IAsyncResult result = request.BeginGetResponse(null, null);
+            using (WebResponse response = request.EndGetResponse(result))
+            {
+                using (var reader = new StreamReader(response.GetResponseStream()))
+                {
+                    return reader.ReadToEnd();
+                }
+            }
         }
     }
 }

@@ -1,0 +1,136 @@
+// Stand-in for the Windows Phone SDK: the device, user and network properties of one phone,
+// read from the plain key=value phone profile that the environment variable PHONE_PROFILE names.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+
+namespace Microsoft.Phone.Info
+{
+    internal static class PhoneProfile
+    {
+        /// <summary>
+        /// The profile's keys and texts; a key that the profile lacks is absent.
+        /// </summary>
+        public static bool TryGet(string key, out string text)
+        {
+            var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            var path = System.Environment.GetEnvironmentVariable("PHONE_PROFILE");
+            if (!string.IsNullOrEmpty(path))
+            {
+                foreach (var line in File.ReadAllLines(path))
+                {
+                    var index = line.IndexOf('=');
+                    if (index > 0 && !line.StartsWith("#"))
+                    {
+                        values[line.Remove(index).Trim()] = line.Substring(index + 1).Trim();
+                    }
+                }
+            }
+            return values.TryGetValue(key, out text);
+        }
+    }
+
+    public static class DeviceExtendedProperties
+    {
+        public static bool TryGetValue(string propertyName, out object propertyValue)
+        {
+            string text;
+            propertyValue = null;
+            if (string.Equals(propertyName, "ApplicationCurrentMemoryUsage", StringComparison.OrdinalIgnoreCase))
+            {
+                propertyValue = Process.GetCurrentProcess().WorkingSet64;
+            }
+            else if (string.Equals(propertyName, "ApplicationPeakMemoryUsage", StringComparison.OrdinalIgnoreCase))
+            {
+                propertyValue = Process.GetCurrentProcess().PeakWorkingSet64;
+            }
+            else if (PhoneProfile.TryGet(propertyName, out text))
+            {
+                if (string.Equals(propertyName, "DeviceUniqueId", StringComparison.OrdinalIgnoreCase))
+                {
+                    propertyValue = Convert.FromHexString(text);
+                }
+                else if (propertyName.EndsWith("Memory", StringComparison.OrdinalIgnoreCase)
+                    || propertyName.EndsWith("Limit", StringComparison.OrdinalIgnoreCase))
+                {
+                    propertyValue = long.Parse(text);
+                }
+                else
+                {
+                    propertyValue = text;
+                }
+            }
+            return propertyValue != null;
+        }
+
+        public static object GetValue(string propertyName)
+        {
+            object value;
+            if (!TryGetValue(propertyName, out value))
+            {
+                throw new ArgumentOutOfRangeException(nameof(propertyName));
+            }
+            return value;
+        }
+    }
+
+    public static class UserExtendedProperties
+    {
+        public static bool TryGetValue(string propertyName, out object propertyValue)
+        {
+            string text;
+            propertyValue = PhoneProfile.TryGet(propertyName, out text) ? text : null;
+            return propertyValue != null;
+        }
+
+        public static object GetValue(string propertyName)
+        {
+            object value;
+            if (!TryGetValue(propertyName, out value))
+            {
+                throw new ArgumentOutOfRangeException(nameof(propertyName));
+            }
+            return value;
+        }
+    }
+}
+
+namespace Microsoft.Devices
+{
+    public enum DeviceType { Device, Emulator }
+
+    public static class Environment
+    {
+        public static DeviceType DeviceType
+        {
+            get
+            {
+                string text;
+                return Microsoft.Phone.Info.PhoneProfile.TryGet("DeviceType", out text)
+                    ? Enum.Parse<DeviceType>(text, true) : DeviceType.Device;
+            }
+        }
+    }
+}
+
+namespace Microsoft.Phone.Net.NetworkInformation
+{
+    public enum NetworkInterfaceType
+    {
+        None, Unknown, MobileBroadbandGsm, MobileBroadbandCdma, Wireless80211, Ethernet, GigabitEthernet
+    }
+
+    public static class NetworkInterface
+    {
+        public static NetworkInterfaceType NetworkInterfaceType
+        {
+            get
+            {
+                string text;
+                return Microsoft.Phone.Info.PhoneProfile.TryGet("NetworkInterfaceType", out text)
+                    ? Enum.Parse<NetworkInterfaceType>(text, true) : NetworkInterfaceType.None;
+            }
+        }
+    }
+}
