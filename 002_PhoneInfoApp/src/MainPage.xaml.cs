@@ -103,15 +103,15 @@ namespace PhoneInfoApp
 
             var manuf = _Info[PhoneInfoProperty.DeviceManufacturer];
             this.txtPhoneVer.Text = GetPhoneVer();
-            this.txtDeviceName.Text = _Info[PhoneInfoProperty.DeviceType];
+            this.txtDeviceName.Text = _Info[PhoneInfoProperty.DeviceName];
             this.txtOSVer.Text = _Info[PhoneInfoProperty.OSVersion];
-            this.txtFirmwareVer.Text = _Info[PhoneInfoProperty.FirmwareVersion];
-            this.txtHardwareVer.Text = _Info[PhoneInfoProperty.HardwareVersion];
+            this.txtFirmwareVer.Text = _Info[PhoneInfoProperty.DeviceFirmwareVersion];
+            this.txtHardwareVer.Text = _Info[PhoneInfoProperty.DeviceHardwareVersion];
             this.txtRamTotal.Text = _Info[PhoneInfoProperty.DeviceTotalMemory];
-            this.txtDotNetVer.Text = _Info[PhoneInfoProperty.CompactFrameworkVersion];
-            this.txtUserID.Text = _Info[PhoneInfoProperty.UserId];
+            this.txtDotNetVer.Text = _Info[PhoneInfoProperty.Version];
+            this.txtUserID.Text = _Info[PhoneInfoProperty.ANID];
             this.txtDeviceID.Text = _Info[PhoneInfoProperty.DeviceUniqueId];
-            this.txtStartTime.Text = _Info[PhoneInfoProperty.UpTime];
+            this.txtStartTime.Text = _Info[PhoneInfoProperty.BootTime];
 
             // Find the manufacturer from given manuf. 
             var server = Manufacturer.Find(manuf);

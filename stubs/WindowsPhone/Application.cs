@@ -7,7 +7,7 @@ using System.Windows.Resources;
 
 namespace System.Windows
 {
-    public class Application
+    public partial class Application
     {
         public Application()
         {
@@ -17,6 +17,8 @@ namespace System.Windows
         public static Application Current { get; private set; }
 
         public ResourceDictionary Resources { get; } = new ResourceDictionary();
+
+        public FrameworkElement RootVisual { get; set; }
 
         /// <summary>
         /// Opens the package file that the relative Uri names, or gives null when there is none.
