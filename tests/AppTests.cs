@@ -10,11 +10,19 @@ namespace Tests
     /// <summary>
     /// Drives PhoneInfoApp through the stand-in phone host, as its README starts it.
     /// </summary>
-    public class AppTests
+    public class AppTests : IDisposable
     {
         private readonly string _Storage = Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid());
         private readonly StringBuilder _Output = new StringBuilder();
         private Process _Host;
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_Storage))
+            {
+                Directory.Delete(_Storage, true);
+            }
+        }
 
         private void Start(string profile, string language = "C.UTF-8", string proxy = "")
         {

@@ -139,7 +139,7 @@ namespace PhoneHost
             }
             if (children != lines && children.Count > 0)
             {
-                lines.Add(string.Join(" ", children).Replace(":  ", ": "));
+                lines.Add(children.Aggregate((line, next) => line.EndsWith(" ") ? line + next : line + " " + next));
             }
         }
     }

@@ -23,7 +23,12 @@ namespace System.Windows
 
     public class DependencyObject
     {
-        public Dispatcher Dispatcher { get; } = new Dispatcher();
+        private static readonly Dispatcher _Dispatcher = new Dispatcher();
+
+        public Dispatcher Dispatcher
+        {
+            get { return _Dispatcher; }
+        }
     }
 
     public class FrameworkElement : DependencyObject

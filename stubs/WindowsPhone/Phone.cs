@@ -29,6 +29,18 @@ namespace Microsoft.Phone.Info
             }
             return values.TryGetValue(key, out text);
         }
+
+        /// <summary>
+        /// The value of a property that was looked up; one that is absent throws.
+        /// </summary>
+        public static object Found(bool found, object value, string propertyName)
+        {
+            if (!found)
+            {
+                throw new ArgumentOutOfRangeException(nameof(propertyName), propertyName);
+            }
+            return value;
+        }
     }
 
     public static class DeviceExtendedProperties
@@ -67,11 +79,7 @@ namespace Microsoft.Phone.Info
         public static object GetValue(string propertyName)
         {
             object value;
-            if (!TryGetValue(propertyName, out value))
-            {
-                throw new ArgumentOutOfRangeException(nameof(propertyName));
-            }
-            return value;
+            return PhoneProfile.Found(TryGetValue(propertyName, out value), value, propertyName);
         }
     }
 
@@ -87,11 +95,7 @@ namespace Microsoft.Phone.Info
         public static object GetValue(string propertyName)
         {
             object value;
-            if (!TryGetValue(propertyName, out value))
-            {
-                throw new ArgumentOutOfRangeException(nameof(propertyName));
-            }
-            return value;
+            return PhoneProfile.Found(TryGetValue(propertyName, out value), value, propertyName);
         }
     }
 }
