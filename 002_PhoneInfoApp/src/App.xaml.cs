@@ -34,7 +34,6 @@ namespace PhoneInfoApp
             LocalData.Add(_LaunchedKey, true);
             InitializeComponent();
             RootFrame = new PhoneApplicationFrame();
-            RootVisual = RootFrame;
         }
     }
 }

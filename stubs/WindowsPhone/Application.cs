@@ -18,8 +18,6 @@ namespace System.Windows
 
         public ResourceDictionary Resources { get; } = new ResourceDictionary();
 
-        public FrameworkElement RootVisual { get; set; }
-
         /// <summary>
         /// Opens the package file that the relative Uri names, or gives null when there is none.
         /// </summary>

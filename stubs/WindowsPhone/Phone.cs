@@ -31,6 +31,15 @@ namespace Microsoft.Phone.Info
         }
 
         /// <summary>
+        /// The profile's value of an enum key, or the given one when the key is absent.
+        /// </summary>
+        public static T Choice<T>(string key, T absent) where T : struct
+        {
+            string text;
+            return TryGet(key, out text) ? Enum.Parse<T>(text, true) : absent;
+        }
+
+        /// <summary>
         /// The value of a property that was looked up; one that is absent throws.
         /// </summary>
         public static object Found(bool found, object value, string propertyName)
@@ -108,12 +117,7 @@ namespace Microsoft.Devices
     {
         public static DeviceType DeviceType
         {
-            get
-            {
-                string text;
-                return Microsoft.Phone.Info.PhoneProfile.TryGet("DeviceType", out text)
-                    ? Enum.Parse<DeviceType>(text, true) : DeviceType.Device;
-            }
+            get { return Microsoft.Phone.Info.PhoneProfile.Choice("DeviceType", DeviceType.Device); }
         }
     }
 }
@@ -129,12 +133,7 @@ namespace Microsoft.Phone.Net.NetworkInformation
     {
         public static NetworkInterfaceType NetworkInterfaceType
         {
-            get
-            {
-                string text;
-                return Microsoft.Phone.Info.PhoneProfile.TryGet("NetworkInterfaceType", out text)
-                    ? Enum.Parse<NetworkInterfaceType>(text, true) : NetworkInterfaceType.None;
-            }
+            get { return Microsoft.Phone.Info.PhoneProfile.Choice("NetworkInterfaceType", NetworkInterfaceType.None); }
         }
     }
 }
