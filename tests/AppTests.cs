@@ -198,8 +198,10 @@ namespace Tests
             Assert.Contains("[MessageBox] Language: Switch the language to \"中文(简体)\" (ok/cancel)", output);
             Assert.Contains("Network: 已连接", output);
 
+            // Returned to, the page is loaded again and still asks once.
             Start("handset");
-            output = Run("pick pickerLanguage 1", "cancel", "show");
+            output = Run("back", "pick pickerLanguage 1", "cancel", "show");
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, @"\[MessageBox\] Language"));
             Assert.Contains("Language(重启后生效)", output);
             Assert.Contains("Language: English", output);
             Assert.Contains("Network: 已连接", output);

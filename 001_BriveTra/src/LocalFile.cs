@@ -52,7 +52,10 @@ namespace BriveTra
             BitmapImage bitmap = new BitmapImage();
             // SetSource decodes from the resource stream straight away, so the bitmap is ready
             // when it is returned.
-            bitmap.SetSource(imgResInfo.Stream);
+            using (imgResInfo.Stream)
+            {
+                bitmap.SetSource(imgResInfo.Stream);
+            }
             return bitmap;
         }
         #endregion

@@ -129,7 +129,7 @@ namespace BriveTra
                     DateTime bootupMoment = System.DateTime.Now;
                     // The boot moment is estimated as now minus the milliseconds elapsed since
                     // start.
-                    info = bootupMoment.AddMilliseconds(-System.Environment.TickCount).ToString();
+                    info = bootupMoment.AddMilliseconds(-System.Environment.TickCount64).ToString();
                     break;
                 #endregion
                 default:

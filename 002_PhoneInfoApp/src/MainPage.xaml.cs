@@ -36,6 +36,9 @@ namespace PhoneInfoApp
         /// 加载语言切换选项
         /// </summary>
         private void InitialLanguageList() {
+            // Loaded comes again each time the page is returned to: the handler is taken off while
+            // the list and its choice are loaded again, and pickerLanguage_Loaded attaches it once.
+            this.pickerLanguage.SelectionChanged -= pickerLanguage_SelectionChanged;
             this.pickerLanguage.ItemsSource = new System.Collections.Generic.List<string> { AppResources.AutoDetect, "English", "中文(简体)", "中文(繁體)" };
         }
         /// <summary>
@@ -389,6 +392,7 @@ namespace PhoneInfoApp
             // _Watcher exists only after tracking has been started once.
             if (_Watcher != null) {
                 _Watcher.Stop();
+                _Watcher.Dispose();
             }
             this.txtStatus.Text = AppResources.IPDisabled;
             rbtnHigh.IsEnabled = true;
@@ -421,9 +425,9 @@ namespace PhoneInfoApp
             this.Dispatcher.BeginInvoke(() =>
             {
                 var status = e.Status.ToString();
-                // Only "off" is translated; every other status is shown by its enum name.
+                // Only "disabled" is translated; every other status is shown by its enum name.
                 switch (status.ToLower()) {
-                    case "off":
+                    case "disabled":
                         status = AppResources.IPDisabled;
                         break;
                     case "ready":

@@ -4,6 +4,7 @@
 //   tap NAME                      clicks a button or link, flips a check box or switch, checks a radio button
 //   pick NAME INDEX               chooses in a list picker
 //   gps LAT LON [SPEED] [ACCURACY] the device's next position
+//   back                          returns to the page from a task it opened: the page is loaded again
 //   quit                          closes the app and saves its settings (so does the end of input)
 using System;
 using System.Collections.Generic;
@@ -76,6 +77,9 @@ namespace PhoneHost
                                 HorizontalAccuracy = accuracy,
                                 VerticalAccuracy = accuracy
                             });
+                            break;
+                        case "back":
+                            page.RaiseLoaded();
                             break;
                         default:
                             Console.WriteLine("unknown command: " + line);

@@ -46,7 +46,7 @@ namespace System.Device.Location
         public GeoPositionStatus Status { get; set; }
     }
 
-    public class GeoCoordinateWatcher
+    public class GeoCoordinateWatcher : IDisposable
     {
         private static readonly List<GeoCoordinateWatcher> Started = new List<GeoCoordinateWatcher>();
 
@@ -72,6 +72,11 @@ namespace System.Device.Location
         {
             Started.Remove(this);
             SetStatus(GeoPositionStatus.Disabled);
+        }
+
+        public void Dispose()
+        {
+            Stop();
         }
 
         /// <summary>
