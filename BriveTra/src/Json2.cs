@@ -39,21 +39,21 @@ namespace BriveTra
         /// <returns></returns>
         public static bool TryDeserialize<T>(string jsonContent, out T customTarget)
         {
-            bool sucess = false;
+            bool success = false;
             customTarget = default(T);
             // Any parse or cast failure is swallowed and reported as false. A JSON null also gives
             // false.
             try
             {
-                var person = Deserialize<T>(jsonContent);
-                if (person != null)
+                var result = Deserialize<T>(jsonContent);
+                if (result != null)
                 {
-                    customTarget = (T)person;
-                    sucess = true;
+                    customTarget = (T)result;
+                    success = true;
                 }
             }
             catch { }
-            return sucess;
+            return success;
         }
 
         #endregion
@@ -67,18 +67,18 @@ namespace BriveTra
         /// <returns></returns>
         public static string Serializer(object objInstance)
         {
-            using (MemoryStream strem = new MemoryStream())
+            using (MemoryStream stream = new MemoryStream())
             {
                 // The serializer uses the runtime type, so members of a derived type are written
                 // too.
                 var jsonSer = new DataContractJsonSerializer(objInstance.GetType());
-                jsonSer.WriteObject(strem, objInstance);
+                jsonSer.WriteObject(stream, objInstance);
                 // Rewinds the stream, because the writer leaves the position at the end and
                 // reading from there would return nothing.
-                strem.Seek(0, SeekOrigin.Begin);
+                stream.Seek(0, SeekOrigin.Begin);
                 // StreamReader defaults to UTF-8, which matches what DataContractJsonSerializer
                 // writes.
-                using (StreamReader sr = new StreamReader(strem))
+                using (StreamReader sr = new StreamReader(stream))
                 {
                     return sr.ReadToEnd();
                 }

@@ -81,8 +81,7 @@ namespace BriveTra
                     {
                         // When no ANID is found, the all-zero Guid text is returned instead of an
                         // empty string.
-                        var guid = Guid.Empty;
-                        info = guid.ToString();
+                        info = Guid.Empty.ToString();
                     }
 
                     break;
@@ -126,10 +125,9 @@ namespace BriveTra
                     info = Microsoft.Phone.Net.NetworkInformation.NetworkInterface.NetworkInterfaceType.ToString();
                     break;
                 case "boottime":
-                    DateTime bootupMoment = System.DateTime.Now;
                     // The boot moment is estimated as now minus the milliseconds elapsed since
                     // start.
-                    info = bootupMoment.AddMilliseconds(-System.Environment.TickCount64).ToString();
+                    info = System.DateTime.Now.AddMilliseconds(-System.Environment.TickCount64).ToString();
                     break;
                 #endregion
                 default:
@@ -172,8 +170,7 @@ namespace BriveTra
             // Reordering the enum changes this summary.
             for (var i = 0; i < 10; i++)
             {
-                PhoneInfoProperty phoneInfo = (PhoneInfoProperty)i;
-                names.Add(phoneInfo.ToString());
+                names.Add(((PhoneInfoProperty)i).ToString());
             }
             return GetDetailInfo(names.ToArray());
         }

@@ -97,8 +97,8 @@ namespace BriveTra.Net
         public void GetCQcounterIP(string content)
         {
             var ipReg = new Regex("IP Address</td>([^>]+)>(?<i>[^ ]+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-            var l1Reg = new Regex("IP Location</td>([^,]+),(?<p>[^<]+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-            var l2Reg = new Regex("City</td>([^>]+)>(?<c>[^,]+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            var provinceReg = new Regex("IP Location</td>([^,]+),(?<p>[^<]+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            var cityReg = new Regex("City</td>([^>]+)>(?<c>[^,]+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             var ispReg = new Regex("ISP</td>([^>]+)>(?<s>[^<]+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
             var match = ipReg.Match(content);
@@ -107,12 +107,12 @@ namespace BriveTra.Net
                 this.IP = match.Groups["i"].Value;
             }
             // The city is read before the province because the province text is appended after it.
-            var city = l2Reg.Match(content);
+            var city = cityReg.Match(content);
             if (city.Success)
             {
                 this.Location = city.Groups["c"].Value;
             }
-            var province = l1Reg.Match(content);
+            var province = provinceReg.Match(content);
             if (province.Success)
             {
                 // A city shorter than two characters is replaced by the trimmed province instead
@@ -137,16 +137,16 @@ namespace BriveTra.Net
         /// </summary>
         public void GetChunZhenIP(string content)
         {
-            var aReg = new Regex("IPMessage\">(?<i>[^<]*)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-            var bReg = new Regex("AddrMessage\">(?<p>[^<]*)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            var ipReg = new Regex("IPMessage\">(?<i>[^<]*)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            var locationReg = new Regex("AddrMessage\">(?<p>[^<]*)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
-            var mIP = aReg.Match(content);
+            var mIP = ipReg.Match(content);
             if (mIP.Success)
             {
                 this.IP = mIP.Groups["i"].Value;
             }
 
-            var mLocation = bReg.Match(content);
+            var mLocation = locationReg.Match(content);
             if (!mLocation.Success)
                 return;
 
