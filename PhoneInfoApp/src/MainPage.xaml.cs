@@ -47,7 +47,6 @@ namespace PhoneInfoApp
         private void pickerLanguage_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             if (this.pickerLanguage.SelectedItem == null) return;
             int index = this.pickerLanguage.SelectedIndex;
-            var cultureNameList = LocalizedStrings.CultureCodeList;
             string message = AppResources.SwitchTo + " \"" + this.pickerLanguage.Items[index].ToString() + "\"";
             var result = MessageBox.Show(message, this.pickerLanguage.Header.ToString(),
                  MessageBoxButton.OKCancel);
@@ -66,8 +65,7 @@ namespace PhoneInfoApp
                     }
                     // The picker items and CultureCodeList must stay in the same order, because
                     // the picker index is used directly as the culture list index.
-                    string cultureName = cultureNameList[index];
-                    LocalizedStrings.CultureCode = cultureName;
+                    LocalizedStrings.CultureCode = LocalizedStrings.CultureCodeList[index];
                     break;
             }
         }
@@ -104,7 +102,6 @@ namespace PhoneInfoApp
         private void InitialPhoneInfo() {
             _Info = new PhoneInfo();
 
-            var manuf = _Info[PhoneInfoProperty.DeviceManufacturer];
             this.txtPhoneVer.Text = GetPhoneVer();
             this.txtDeviceName.Text = _Info[PhoneInfoProperty.DeviceName];
             this.txtOSVer.Text = _Info[PhoneInfoProperty.OSVersion];
@@ -116,8 +113,8 @@ namespace PhoneInfoApp
             this.txtDeviceID.Text = _Info[PhoneInfoProperty.DeviceUniqueId];
             this.txtStartTime.Text = _Info[PhoneInfoProperty.BootTime];
 
-            // Find the manufacturer from given manuf. 
-            var server = Manufacturer.Find(manuf);
+            // Find the maker from the device's manufacturer name.
+            var server = Manufacturer.Find(_Info[PhoneInfoProperty.DeviceManufacturer]);
 
             if (server == null) {
                 server = Manufacturer.Default();
@@ -232,11 +229,11 @@ namespace PhoneInfoApp
         /// </summary>
         private void InitialNetwork() {
 
-            var t = NetworkInterface.NetworkInterfaceType; // 当前网络状况..
+            var interfaceType = NetworkInterface.NetworkInterfaceType; // 当前网络状况..
             string imgKey = ""; // 图标
             string netType = ""; // 网络连接状态..
 
-            switch (t) {
+            switch (interfaceType) {
                 case NetworkInterfaceType.None:// 无连接
                 case NetworkInterfaceType.Unknown:
                     imgKey = "net0";
@@ -267,9 +264,8 @@ namespace PhoneInfoApp
             }
 
             bool isNetworkAvailable = PhoneInfo.HasNetwork();
-            string netSwitch = isNetworkAvailable ? AppResources.NetOn : AppResources.NetOff;
-            this.txtNetworkSwitch.Text = netSwitch;
-            this.txtNetworkType.Text = t.ToString();
+            this.txtNetworkSwitch.Text = isNetworkAvailable ? AppResources.NetOn : AppResources.NetOff;
+            this.txtNetworkType.Text = interfaceType.ToString();
             this.txtNetworkType1.Text = netType;
 
             if (isNetworkAvailable) {
@@ -347,10 +343,10 @@ namespace PhoneInfoApp
         private void toggleIPLocation_Loaded(object sender, RoutedEventArgs e) {
             if (AutoPushIP) {
                 toggleIPLocation.IsChecked = true;
-                SetIPLcationToggle();
+                SetIPLocationToggle();
             }
         }
-        private void SetIPLcationToggle() {
+        private void SetIPLocationToggle() {
             // A null IsChecked is treated as off, and that off state is saved as well.
             if (toggleIPLocation.IsChecked != null) {
                 if (toggleIPLocation.IsChecked.Value) {
@@ -364,13 +360,13 @@ namespace PhoneInfoApp
         }
 
         private void toggleIPLocation_Unchecked(object sender, RoutedEventArgs e) {
-            SetIPLcationToggle();
+            SetIPLocationToggle();
         }
 
         private void toggleIPLocation_Checked(object sender, RoutedEventArgs e) {
             // Turning the switch on saves the setting first, because PushIP reads that setting
             // back and would otherwise return early.
-            SetIPLcationToggle();
+            SetIPLocationToggle();
             PushIP();
         }
 
